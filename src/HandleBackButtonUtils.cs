@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class HandleBackButtonUtils : MonoBehaviour
+{
+    public HandleBackButtonUtils()
+    {
+    }
+
+    private void Update()
+    {
+        // On Android the back key arrives as Escape, so pressing back quits the app.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+}
