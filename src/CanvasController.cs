@@ -5,6 +5,7 @@ using AssemblyCSharp;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityEngine.Purchasing;
 
 /// <summary>
 /// Menu screen controller. It switches the Home, Music and Settings tabs and fills or updates the
@@ -228,6 +229,36 @@ public class CanvasController : MonoBehaviour {
 	private void receive2000Score(){
 		GameStats.setTotalScore (2000);
 		this.score.text = GameStats.getTotalScore ().ToString ();
+	}
+
+	public const string PRODUCT_REMOVE_ADS = "remove_ads";
+	public const string PRODUCT_UNLOCK_ALL_SONGS = "unlock_all_songs";
+	public const string PRODUCT_20_DIAMONDS = "20_diamonds";
+	public const string PRODUCT_1000_POINTS = "1000_points";
+	public const string PRODUCT_2000_POINTS = "2000_points";
+
+	/// <summary>
+	/// Called by the purchase buttons when the store completes a purchase; gives that product's
+	/// reward.
+	/// </summary>
+	public void onPurchaseComplete(Product product){
+		switch (product.definition.id) {
+		case PRODUCT_REMOVE_ADS:
+			receiveIAPRemoveAds ();
+			break;
+		case PRODUCT_UNLOCK_ALL_SONGS:
+			IAPUnlockAllSongs ();
+			break;
+		case PRODUCT_20_DIAMONDS:
+			receive20Diamonds ();
+			break;
+		case PRODUCT_1000_POINTS:
+			receive1000Score ();
+			break;
+		case PRODUCT_2000_POINTS:
+			receive2000Score ();
+			break;
+		}
 	}
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Assets.PianoTiles.Scripts.Utils;
 using AssemblyCSharp;
 using GoogleMobileAds.Api;
 using UnityEngine;

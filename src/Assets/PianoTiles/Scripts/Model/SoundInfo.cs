@@ -1,0 +1,9 @@
+using System;
+
+namespace Assets.PianoTiles.Scripts.Model
+{
+    [Serializable]
+    public class SoundInfo
+    {
+    }
+}

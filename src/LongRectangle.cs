@@ -1,0 +1,6 @@
+/// <summary>
+/// A tile held over several rows.
+/// </summary>
+public class LongRectangle : Rectangle
+{
+}
