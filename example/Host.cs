@@ -33,6 +33,7 @@ public static class Host
         }
         Player.sceneBuilders["MenuScene"] = MenuScene.Build;
         Player.BuildScene(MenuScene.Build);
+        Player.Frame();
     }
 
     /// <summary>Runs one command line; false once the game has quit or was told to.</summary>

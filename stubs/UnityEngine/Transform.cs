@@ -54,7 +54,6 @@ namespace UnityEngine
         {
             Vector3 world = position;
             Detach();
-            Player.RemoveRoot(gameObject);
             if (p == null) Player.AddRoot(gameObject);
             else p.Attach(this);
             if (worldPositionStays) position = world;
@@ -63,6 +62,7 @@ namespace UnityEngine
 
         internal void Attach(Transform child)
         {
+            Player.RemoveRoot(child.gameObject);
             child.parentTransform = this;
             children.Add(child);
         }
