@@ -11,6 +11,7 @@ using UnityEngine.EventSystems;
 public static class Host
 {
     private static MediaServer mediaServer;
+    private static System.Collections.Generic.Dictionary<FieldInfo, object> initialStatics;
 
     /// <summary>
     /// A fresh start of the game, as a new process would make it: the game's static state anew,
@@ -19,10 +20,13 @@ public static class Host
     public static void Boot(string dataFolder, int versionCode, int seed)
     {
         Player.Reset();
-        foreach (Type type in typeof(GameStats).Assembly.GetTypes())
+        if (initialStatics == null)
         {
-            type.TypeInitializer?.Invoke(null, null);
+            initialStatics = typeof(GameStats).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
         }
+        foreach (var field in initialStatics) field.Key.SetValue(null, field.Value);
         Application.persistentDataPath = Path.GetFullPath(dataFolder);
         AndroidDevice.versionCode = versionCode;
         UnityEngine.Random.InitState(seed);

@@ -49,11 +49,16 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
         private bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<Reward> OnAdRewarded;
+
+        static RewardBasedVideoAd()
+        {
+            Player.resetting += () => Instance = new RewardBasedVideoAd();
+        }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {

@@ -23,6 +23,9 @@ namespace UnityEngine
         /// <summary>Where the game's and the stand-ins' lines go.</summary>
         public static TextWriter output = Console.Out;
 
+        /// <summary>Raised on Reset, for stand-ins that keep a device-wide instance.</summary>
+        internal static event Action resetting;
+
         /// <summary>Set by Application.Quit; the host stops its loop.</summary>
         public static bool quitRequested;
 
@@ -58,6 +61,7 @@ namespace UnityEngine
             quitRequested = false;
             Time.Reset();
             Input.Reset();
+            resetting?.Invoke();
         }
 
         /// <summary>
