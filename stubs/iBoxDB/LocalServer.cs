@@ -66,7 +66,7 @@ namespace iBoxDB.LocalServer
 
     internal class Database : IDatabase
     {
-        internal static readonly BsonMapper mapper = new BsonMapper { IncludeFields = true };
+        internal static readonly BsonMapper mapper = new BsonMapper { IncludeFields = true, TrimWhitespace = false, EmptyStringToNull = false };
         private readonly string file;
         internal readonly Dictionary<string, string> keys = new Dictionary<string, string>();
         internal IBoxRecycler recycler;
