@@ -150,7 +150,7 @@ public static class Host
                     shown += " text=\"" + text.text + "\"";
                     break;
                 case UnityEngine.UI.Image image:
-                    shown += " image" + (image.sprite == null ? "" : "=" + image.sprite.name) + " fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+                    shown += " image fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
                     break;
                 case UnityEngine.UI.RawImage raw:
                     shown += " texture=" + (raw.texture == null ? "none" : raw.texture.name);

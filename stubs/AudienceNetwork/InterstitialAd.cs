@@ -7,7 +7,7 @@ namespace AudienceNetwork
 {
     public delegate void FBInterstitialAdBridgeCallback();
 
-    public class InterstitialAd : IDisposable
+    public class InterstitialAd
     {
         private bool loaded;
         public FBInterstitialAdBridgeCallback InterstitialAdDidLoad;
@@ -40,10 +40,6 @@ namespace AudienceNetwork
             loaded = false;
             Player.Log("ads: audience network interstitial shown");
             return true;
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -28,13 +28,10 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type = "diamonds";
-        public double Amount = 1;
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message;
     }
 
     public enum AdSize
@@ -99,7 +96,7 @@ namespace GoogleMobileAds.Api
             Player.Later(() =>
             {
                 loaded = Fill.Fills("google");
-                if (!loaded) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+                if (!loaded) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
             });
         }
 

@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -115,7 +114,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera looking down z.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main

@@ -65,12 +65,6 @@ namespace UnityEngine
             return original is GameObject ? copy : map[original];
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            Transform t = (original as GameObject)?.transform ?? ((Component)(Object)original).transform;
-            return (T)Instantiate(original, t.position, t.rotation);
-        }
-
         private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);

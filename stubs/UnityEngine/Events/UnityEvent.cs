@@ -3,14 +3,6 @@ using System;
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent
-    {
-        private Action listeners = delegate { };
-
-        public void AddListener(Action call) => listeners += call;
-        public void Invoke() => listeners();
-    }
-
     public class UnityEvent<T0>
     {
         private Action<T0> listeners = delegate { };

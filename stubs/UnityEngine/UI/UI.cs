@@ -1,6 +1,5 @@
-// Stand-ins for UnityEngine.UI: Text, Image, RawImage, Button and Scrollbar hold what they show.
-using UnityEngine.Events;
-
+// Stand-ins for UnityEngine.UI: Text, Image and RawImage hold what they show; Button and Scrollbar
+// are plain components.
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
@@ -10,7 +9,6 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public Sprite sprite;
         public float fillAmount = 1f;
     }
 
@@ -21,11 +19,9 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        public UnityEvent onClick = new UnityEvent();
     }
 
     public class Scrollbar : Behaviour
     {
-        public float value = 1f;
     }
 }
