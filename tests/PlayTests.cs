@@ -19,6 +19,17 @@ public class PlayTests
         game.TapWorld(b.center.x > 0 ? b.center.x - b.size.x : b.center.x + b.size.x, b.center.y);
     }
 
+    /// <summary>Plays the first song for a while, ends it with a wrong tap and waits for the game-over screen.</summary>
+    private static int PlayRoundOfFirstSong(Game game, float seconds)
+    {
+        game.PlaySong(0);
+        game.TapStart();
+        int taps = game.Autoplay(seconds);
+        TapBesideNextTile(game);
+        game.Do("wait 1");
+        return taps;
+    }
+
     [Fact]
     public void ABundledSongLoadsWithTheCircleAndAttachesThePlayView()
     {
@@ -124,11 +135,7 @@ public class PlayTests
     {
         using (var game = new Game())
         {
-            game.PlaySong(0);
-            game.TapStart();
-            int taps = game.Autoplay(112);
-            TapBesideNextTile(game);
-            game.Do("wait 1");
+            int taps = PlayRoundOfFirstSong(game, 112);
             Assert.Equal("First Snow", game.Text(GameOver + "/Title"));
             Assert.Equal(taps.ToString(), game.Text(GameOver + "/Score"));
             Assert.Equal("Best Score: 0", game.Text(GameOver + "/BestScore"));
@@ -148,11 +155,7 @@ public class PlayTests
         Environment.SetEnvironmentVariable("ADS_NO_FILL", "google");
         using (var game = new Game())
         {
-            game.PlaySong(0);
-            game.TapStart();
-            game.Autoplay(1);
-            TapBesideNextTile(game);
-            game.Do("wait 1");
+            PlayRoundOfFirstSong(game, 1);
             Assert.DoesNotContain("ads: interstitial shown", game.Printed);
             Assert.Contains("ads: audience network interstitial shown", game.Printed);
             Assert.Equal("15", game.Text(GameOver + "/Diamonds"));
@@ -164,11 +167,8 @@ public class PlayTests
     {
         using (var game = new Game())
         {
-            game.PlaySong(0);
-            game.TapStart();
-            int firstTaps = game.Autoplay(1.5f);
-            TapBesideNextTile(game);
-            game.Do("wait 1", "call " + GameOver + " GameOverController.share", "call " + GameOver + " GameOverController.reload");
+            int firstTaps = PlayRoundOfFirstSong(game, 1.5f);
+            game.Do("call " + GameOver + " GameOverController.share", "call " + GameOver + " GameOverController.reload");
             Assert.Contains("android: share sheet \"Share Via\" android.intent.action.SEND text/plain subject=\"\" text=\"https://play.google.com/store/apps/details?id=piano.tiles.challenge\"", game.Printed);
             Assert.Null(game.Find(GameOver));
             Assert.False(RectangleParent.isGameOver);
@@ -192,11 +192,8 @@ public class PlayTests
     {
         using (var game = new Game())
         {
-            game.PlaySong(0);
-            game.TapStart();
-            game.Autoplay(112);
-            TapBesideNextTile(game);
-            game.Do("wait 1", "call " + GameOver + " GameOverController.backToHome");
+            PlayRoundOfFirstSong(game, 112);
+            game.Do("call " + GameOver + " GameOverController.backToHome");
             Assert.True(game.Shown(Game.Home + "Row0/ItemListPrefab/ButtonWrapper/PlayButtonCustomSpeed"));
             Assert.Equal("star_highlight", game.Find(Game.Home + "Row0/ItemListPrefab/Stars/Star3").GetComponent<UnityEngine.UI.RawImage>().texture.name);
 

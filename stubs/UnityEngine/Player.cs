@@ -177,11 +177,9 @@ namespace UnityEngine
         {
             Time.Advance();
             Input.NextFrame();
-            foreach (Action a in nextFrame.ToArray())
-            {
-                nextFrame.Remove(a);
-                a();
-            }
+            Action[] due = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (Action a in due) a();
             var live = new List<Component>();
             foreach (GameObject root in roots.ToArray()) Walk(root, live);
             foreach (Component c in live)
