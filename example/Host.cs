@@ -78,6 +78,7 @@ public static class Host
                 Player.Log("unknown command: " + words[0]);
                 break;
         }
+        Player.EndOfFrame();
         return !Player.quitRequested;
     }
 

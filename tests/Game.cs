@@ -119,5 +119,6 @@ public sealed class Game : IDisposable
         catch (IOException)
         {
         }
+        Assert.Null(Printed.Split('\n').FirstOrDefault(line => line.StartsWith("Exception:")));
     }
 }

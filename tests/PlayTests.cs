@@ -168,7 +168,10 @@ public class PlayTests
         using (var game = new Game())
         {
             int firstTaps = PlayRoundOfFirstSong(game, 1.5f);
-            game.Do("call " + GameOver + " GameOverController.share", "call " + GameOver + " GameOverController.reload");
+            game.Do("call " + GameOver + " GameOverController.share");
+            int before = game.Printed.Length;
+            game.Do("call " + GameOver + " GameOverController.reload");
+            Assert.Contains("analytics: screen PlayScene -- Magic Tiles", game.Printed.Substring(before));
             Assert.Contains("android: share sheet \"Share Via\" android.intent.action.SEND text/plain subject=\"\" text=\"https://play.google.com/store/apps/details?id=piano.tiles.challenge\"", game.Printed);
             Assert.Null(game.Find(GameOver));
             Assert.False(RectangleParent.isGameOver);

@@ -131,7 +131,13 @@ namespace UnityEngine
             Destroy(obj);
         }
 
+        /// <summary>Destroys the object at the end of the current frame, as Unity does.</summary>
         public static void Destroy(Object obj)
+        {
+            if (obj) Player.DestroyLater(obj);
+        }
+
+        internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
             if (obj is GameObject go)

@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static readonly List<Action> nextFrame = new List<Action>();
         internal static readonly List<WWW> downloads = new List<WWW>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+        private static readonly List<Object> doomed = new List<Object>();
         private static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static bool building;
@@ -51,8 +52,9 @@ namespace UnityEngine
         /// <summary>Empties the scene and the clock: a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in roots.ToArray()) Object.Destroy(go);
+            foreach (GameObject go in roots.ToArray()) Object.DestroyNow(go);
             roots.Clear();
+            doomed.Clear();
             coroutines.Clear();
             nextFrame.Clear();
             downloads.Clear();
@@ -206,6 +208,20 @@ namespace UnityEngine
             foreach (WWW w in downloads.ToArray()) w.Pump();
             CheckTriggers(live.OfType<Collider2D>().Where(c => c.gameObject.wasActive).ToList());
             foreach (AsyncOperation op in loads.ToArray()) op.Advance();
+            EndOfFrame();
+        }
+
+        internal static void DestroyLater(Object obj)
+        {
+            if (!doomed.Contains(obj)) doomed.Add(obj);
+        }
+
+        /// <summary>Carries out the destroys asked for since the last time: after each frame, and after a handler the host runs between frames.</summary>
+        public static void EndOfFrame()
+        {
+            Object[] due = doomed.ToArray();
+            doomed.Clear();
+            foreach (Object obj in due) Object.DestroyNow(obj);
         }
 
         public static void Run(float seconds)
@@ -239,7 +255,7 @@ namespace UnityEngine
         /// <summary>Loads the named scene: the current objects go and the scene's builder makes the new ones.</summary>
         internal static void SwitchScene(string name)
         {
-            foreach (GameObject go in roots.ToArray()) Object.Destroy(go);
+            foreach (GameObject go in roots.ToArray()) Object.DestroyNow(go);
             if (sceneBuilders.TryGetValue(name, out Action build))
             {
                 Log("scene: " + name);
