@@ -187,12 +187,11 @@ public class CanvasController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Applies the unlock-all purchase to whatever list this.songs currently holds, which depends
-	/// on the tab that last loaded it. The stored flag is then set and the purchase button is
-	/// hidden.
+	/// Applies the unlock-all purchase to every stored song, whichever tab last loaded this.songs.
+	/// The stored flag is then set and the purchase button is hidden.
 	/// </summary>
 	private void IAPUnlockAllSongs(){
-		this.helper.unlockAllSongs (this.songs);
+		this.helper.unlockAllSongs (this.helper.getAllSongs ());
 
 		GameStats.toggleUnLockAllSong ();
 		btnUnlockAllSong.gameObject.SetActive (false);

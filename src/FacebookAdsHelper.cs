@@ -35,9 +35,13 @@ public class FacebookAdsHelper
         return isLoaded;
     }
 
+    /// <summary>
+    /// Shows the loaded ad and loads the next one, so every later game over has one ready.
+    /// </summary>
     public void ShowInterstitial()
     {
         interstitialAd.Show();
         isLoaded = false;
+        LoadInterstitial();
     }
 }

@@ -131,7 +131,7 @@ public class MenuTests
             StandInStore.SetPaid(true);
             try
             {
-                game.Do("call " + Canvas + " CanvasController.showHome", "call " + Canvas + " CanvasController.showSetting");
+                game.Do("call " + Canvas + " CanvasController.showMusic", "call " + Canvas + " CanvasController.showSetting");
                 foreach (string button in new[] { "RemoveAds", "UnlockAllSongs", "Diamonds20", "Points1000", "Points2000" })
                 {
                     game.Do("call " + settings + button + " IAPButton.PurchaseProduct");
@@ -146,7 +146,7 @@ public class MenuTests
             Assert.True(GameStats.isRemoveAds());
             Assert.Equal("35", game.Text(Content + "Header/Diamonds"));
             Assert.Equal("3000", game.Text(Content + "Header/Points"));
-            Assert.All(DatabaseHelper.getInstance().getAllSongs(), s => Assert.True(s.isUnlock));
+            Assert.DoesNotContain(DatabaseHelper.getInstance().getAllSongs(), s => !s.isUnlock);
         }
     }
 

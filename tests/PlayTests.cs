@@ -159,6 +159,13 @@ public class PlayTests
             Assert.DoesNotContain("ads: interstitial shown", game.Printed);
             Assert.Contains("ads: audience network interstitial shown", game.Printed);
             Assert.Equal("15", game.Text(GameOver + "/Diamonds"));
+            game.Do("call " + GameOver + " GameOverController.reload");
+            int before = game.Printed.Length;
+            game.TapStart();
+            game.Autoplay(1);
+            TapBesideNextTile(game);
+            game.Do("wait 1");
+            Assert.Contains("ads: audience network interstitial shown", game.Printed.Substring(before));
         }
     }
 
