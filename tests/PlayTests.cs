@@ -19,15 +19,20 @@ public class PlayTests
         game.TapWorld(b.center.x > 0 ? b.center.x - b.size.x : b.center.x + b.size.x, b.center.y);
     }
 
-    /// <summary>Plays the first song for a while, ends it with a wrong tap and waits for the game-over screen.</summary>
-    private static int PlayRoundOfFirstSong(Game game, float seconds)
+    /// <summary>Plays a round in the open play view for a while, ends it with a wrong tap and waits for the game-over screen.</summary>
+    private static int PlayRound(Game game, float seconds)
     {
-        game.PlaySong(0);
         game.TapStart();
         int taps = game.Autoplay(seconds);
         TapBesideNextTile(game);
         game.Do("wait 1");
         return taps;
+    }
+
+    private static int PlayRoundOfFirstSong(Game game, float seconds)
+    {
+        game.PlaySong(0);
+        return PlayRound(game, seconds);
     }
 
     [Fact]
@@ -161,10 +166,7 @@ public class PlayTests
             Assert.Equal("15", game.Text(GameOver + "/Diamonds"));
             game.Do("call " + GameOver + " GameOverController.reload");
             int before = game.Printed.Length;
-            game.TapStart();
-            game.Autoplay(1);
-            TapBesideNextTile(game);
-            game.Do("wait 1");
+            PlayRound(game, 1);
             Assert.Contains("ads: audience network interstitial shown", game.Printed.Substring(before));
         }
     }
@@ -185,10 +187,8 @@ public class PlayTests
             Assert.True(game.Shown(Game.Play + "StartButton"));
             Assert.Equal("0", game.Text(Game.Play + "Score"));
 
-            game.TapStart();
-            int taps = game.Autoplay(3);
-            TapBesideNextTile(game);
-            game.Do("wait 1", "call " + GameOver + " GameOverController.backToHome");
+            int taps = PlayRound(game, 3);
+            game.Do("call " + GameOver + " GameOverController.backToHome");
             Assert.Null(game.Find("Menu/PlayView(Clone)"));
             Assert.True(game.Shown("Menu/Canvas/Content"));
             Assert.Equal(Math.Max(firstTaps, taps).ToString(), game.Text(Game.Home + "Row0/ItemListPrefab/Score"));
