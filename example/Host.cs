@@ -129,7 +129,7 @@ public static class Host
         }
         catch (TargetInvocationException e)
         {
-            Player.Log("Exception: " + e.InnerException);
+            Player.Report(e);
         }
     }
 

@@ -43,7 +43,8 @@ namespace UnityEngine
             output.WriteLine(line);
         }
 
-        internal static void Report(Exception e)
+        /// <summary>Prints what a script threw, as Unity logs it and goes on.</summary>
+        public static void Report(Exception e)
         {
             if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
             Log("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
