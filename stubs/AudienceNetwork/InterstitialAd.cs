@@ -29,11 +29,6 @@ namespace AudienceNetwork
             });
         }
 
-        public bool IsValid()
-        {
-            return loaded;
-        }
-
         public bool Show()
         {
             if (!loaded) return false;
