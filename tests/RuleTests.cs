@@ -92,6 +92,8 @@ public class RuleTests
         Assert.Equal(3, charts.Length);
         Assert.StartsWith("left {\"baseBpm\":116,\"musics\":[{\"id\":1,\"baseBeats\":0.20,\"scores\":[\"", charts[1]);
         Assert.Equal(new[] { 2, 2, 2 }, charts.Select(c => c.Split("\",\"").Length));
+        Assert.Contains("\"e1[L],e1[L],#f1[L],e1[L],b1[L],#C-1[L];(#G-1.#g1)[L],#c[L],", charts[2]);
+        Assert.Contains("(#a.#f2.#a2)[L]", charts[0]);
     }
 
     [Fact]

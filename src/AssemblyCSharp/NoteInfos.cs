@@ -148,19 +148,19 @@ namespace AssemblyCSharp
         {
             Dictionary<int, string> map = new Dictionary<int, string>();
             map.Add(1, "C-1");
-            map.Add(2, "#c");
+            map.Add(2, "#C-1");
             map.Add(3, "D-1");
-            map.Add(4, "#d");
+            map.Add(4, "#D-1");
             map.Add(5, "E-1");
             map.Add(6, "F-1");
             map.Add(7, "#F-1");
             map.Add(8, "G-1");
             map.Add(9, "#G-1");
             map.Add(10, "A-1");
-            map.Add(11, "#a");
+            map.Add(11, "#A-1");
             map.Add(12, "B-1");
             map.Add(13, "c");
-            map.Add(14, "c1");
+            map.Add(14, "#c");
             map.Add(15, "d");
             map.Add(16, "#d");
             map.Add(17, "e");
@@ -169,7 +169,7 @@ namespace AssemblyCSharp
             map.Add(20, "g");
             map.Add(21, "#g");
             map.Add(22, "a");
-            map.Add(23, "#A-1");
+            map.Add(23, "#a");
             map.Add(24, "b");
             map.Add(25, "c1");
             map.Add(26, "#c1");
