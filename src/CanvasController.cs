@@ -351,19 +351,18 @@ public class CanvasController : MonoBehaviour {
 			// Nothing happens unless the build is newer than the stored code. Relaunching the same
 			// build, or installing an older one, leaves the database and the dialog untouched.
 			if (lastVersionCode < currentVersionCode) {
-				// Each branch is chosen by the previously stored version code alone. A player who
-				// jumps over several releases gets only the songs and changelog for the branch
-				// that matches the stored code. Codes that match no branch add no songs and show
-				// no dialog.
+				// Each branch runs when the stored code is at or below the last code it names, so a
+				// player who jumps over several releases gets every batch of songs added since, in
+				// release order, and the changelog.
 				if (lastVersionCode != 0) {
-					if (lastVersionCode == 1 || lastVersionCode == 2) {
+					if (lastVersionCode <= 2) {
 						//Enable changelog
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 5 || lastVersionCode == 6) {
+					if (lastVersionCode <= 6) {
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 7 || lastVersionCode == 8) {
+					if (lastVersionCode <= 8) {
 						// This batch and the next two pass a literal false for their paid songs,
 						// so they are added locked even for players with unlock-all.
 						List<SongInfo> songs = new List<SongInfo> ();
@@ -529,7 +528,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 13 || lastVersionCode == 14) {
+					if (lastVersionCode <= 14) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						songs.Add (
@@ -595,16 +594,16 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 15 || lastVersionCode == 16) {
+					if (lastVersionCode <= 16) {
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 21 || lastVersionCode == 22) {
+					if (lastVersionCode <= 22) {
 						dialogChangelog.SetActive (true);
 					} 
-					else if (lastVersionCode == 23 || lastVersionCode == 24) {
+					if (lastVersionCode <= 24) {
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 27 || lastVersionCode == 28) {
+					if (lastVersionCode <= 28) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						songs.Add (
@@ -690,7 +689,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 29 || lastVersionCode == 30) {
+					if (lastVersionCode <= 30) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						// New paid songs take their sixth argument from the unlock-all purchase
@@ -887,7 +886,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 31 || lastVersionCode == 32) {
+					if (lastVersionCode <= 32) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						bool isAllSongsUnlocked = GameStats.isAllSongsUnlocked ();
@@ -1012,7 +1011,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 33 || lastVersionCode == 34) {
+					if (lastVersionCode <= 34) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						bool isAllSongsUnlocked = GameStats.isAllSongsUnlocked ();
@@ -1099,7 +1098,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 35 || lastVersionCode == 36) {
+					if (lastVersionCode <= 36) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						bool isAllSongsUnlocked = GameStats.isAllSongsUnlocked ();
@@ -1205,7 +1204,7 @@ public class CanvasController : MonoBehaviour {
 
 						dialogChangelog.SetActive (true);
 					}
-					else if (lastVersionCode == 41 || lastVersionCode == 42) {
+					if (lastVersionCode <= 42) {
 						List<SongInfo> songs = new List<SongInfo> ();
 
 						bool isAllSongsUnlocked = GameStats.isAllSongsUnlocked ();

@@ -41,21 +41,22 @@ public class MenuTests
     }
 
     [Fact]
-    public void AnUpgradeFromVersion8AddsItsSongsAndShowsTheChangelog()
+    public void AnUpgradeAddsTheSongsOfEveryReleaseSinceTheStoredOneAndShowsTheChangelog()
     {
-        using (var game = new Game(8))
+        using (var game = new Game(30))
         {
             Assert.False(game.Shown(Canvas + "/ChangelogDialog"));
-            game.Start(8);
+            game.Start(30);
             Assert.False(game.Shown(Canvas + "/ChangelogDialog"));
-            game.Start(9);
+            game.Start(43);
             Assert.True(game.Shown(Canvas + "/ChangelogDialog"));
             var songs = DatabaseHelper.getInstance().getAllSongs();
-            Assert.Equal(105, songs.Count);
-            Assert.Equal("We Don't Talk Anymore", songs.Last().songName);
-            game.Start(9);
+            Assert.Equal(130, songs.Count);
+            Assert.Equal("Chopin Spring Waltz", songs[97].songName);
+            Assert.Equal("Tyvedans", songs.Last().songName);
+            game.Start(43);
             Assert.False(game.Shown(Canvas + "/ChangelogDialog"));
-            Assert.Equal(105, DatabaseHelper.getInstance().getAllSongs().Count);
+            Assert.Equal(130, DatabaseHelper.getInstance().getAllSongs().Count);
         }
     }
 
