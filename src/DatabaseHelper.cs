@@ -200,10 +200,13 @@ public class DatabaseHelper
         db.GetConfig().EnsureTable<SongInfo>("SongInfo", "songId");
 
         AutoBox box = db.Open();
-        // Deletes keys 6500 through 10499 only; rows with other ids stay.
-        for (long i = 6500L; i < 10500L; i++)
+        // Deletes every stored row, whatever id NewId gave it.
+        using (IBox box1 = box.Cube())
         {
-            box.Delete("SongInfo", i);
+            foreach (SongInfo so in box1.Select<SongInfo>("from SongInfo order by songId asc"))
+            {
+                box.Delete("SongInfo", so.songId);
+            }
         }
         box.GetDatabase().Dispose();
     }

@@ -24,7 +24,7 @@ public class DatabaseTests
     }
 
     [Fact]
-    public void UpdatesAndUnlockingAllReachTheRowsAndTheObjects()
+    public void UpdatesUnlockingAllAndDeletingAllReachTheRowsAndTheObjects()
     {
         using (new Game())
         {
@@ -40,6 +40,9 @@ public class DatabaseTests
             Assert.All(locked, s => Assert.True(s.isUnlock));
             Assert.All(locked, s => Assert.True(db.getSongAt(s.songId).isUnlock));
             Assert.Equal(97, db.getAllSongs().Count);
+
+            db.deleteAllSongData();
+            Assert.Empty(db.getAllSongs());
         }
     }
 
