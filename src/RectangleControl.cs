@@ -527,15 +527,16 @@ public class RectangleControl : MonoBehaviour
                 deltaY = 0;
                 if (mouseDown)
                 {
-                    // Mouse input has no touches, yet it still runs one pass; that pass reads
-                    // Input.touches[0].
+                    // Mouse input has no touches, so its one pass reads the mouse as a touch that
+                    // begins when the button goes down.
                     var n = Math.Max(Input.touchCount, 1);
                     for (int i = 0; i < n; i++)
                     {
                         // Only the lowest three tappable tiles are checked, which matches the
                         // three rows visible above the bottom.
                         int size = Math.Min(rectanglesExtra.Count, 3);
-                        Touch touch = Input.touches[i];
+                        Touch touch = i < Input.touchCount ? Input.touches[i]
+                            : new Touch { position = Input.mousePosition, phase = Input.GetMouseButtonDown(0) ? TouchPhase.Began : TouchPhase.Stationary };
 
                         if (touch.phase != TouchPhase.Began)
                         {
@@ -611,7 +612,7 @@ public class RectangleControl : MonoBehaviour
                                     float maxY = position.y + rec.heightRecInWorld;
                                     if (minY > obj.transform.position.y + deltaY && minY < maxY + deltaY)
                                     {
-                                        if ((mouseCache.x >= obj.transform.position.x) && mouseCache.x < obj.transform.position.x)
+                                        if ((mouseCache.x >= obj.transform.position.x) && mouseCache.x < obj.transform.position.x + defaultWidth)
                                         {
                                             continue;
                                         }
@@ -693,7 +694,7 @@ public class RectangleControl : MonoBehaviour
     private bool isCollisionX(Vector2 mouseCache, Vector2 position)
     {
         return (mouseCache.x >= position.x
-            && mouseCache.x < position.x);
+            && mouseCache.x < position.x + defaultWidth);
     }
 
     private bool isCollisionY(Vector2 mouseCache, Vector2 position, float delta, float heightRec)
