@@ -30,7 +30,7 @@ public class AndroidUtils
 
     public static void rate(string pkgName)
     {
-        Application.OpenURL(string.Concat("market://details?id=", GameStats.packageName));
+        Application.OpenURL(string.Concat("market://details?id=", pkgName));
     }
 
     /// <summary>

@@ -311,7 +311,7 @@ public class CanvasController : MonoBehaviour {
 			text.text = (int)(cirlce.fillAmount *100) + "%";
 			yield return null;
 		}
-		text.text = cirlce.fillAmount + "%";
+		text.text = (int)(cirlce.fillAmount *100) + "%";
 	}
 
 	//========================================================================
