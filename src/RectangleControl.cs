@@ -922,8 +922,9 @@ public class RectangleControl : MonoBehaviour
 
     private void checkAndIncreaseCrowns()
     {
-        // Crowns top out at numberStarsReach 7; from 3 to 6 each finished loop adds one.
-        if (numberStarsReach >= 3 && numberStarsReach <= 6)
+        // Crowns top out at numberStarsReach 6, three crowns; from 3 to 5 each finished loop adds
+        // one.
+        if (numberStarsReach >= 3 && numberStarsReach < 6)
         {
             numberStarsReach = numberStarsReach + 1;
             GameStats.updateNumberStarReach(numberStarsReach);

@@ -117,7 +117,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void SurvivingTheSongLoopsFasterWithThreeStarsThenACrown()
+    public void SurvivingTheSongLoopsFasterWithThreeStarsThenCrownsUpToThree()
     {
         using (var game = new Game())
         {
@@ -132,6 +132,9 @@ public class PlayTests
             Assert.Equal(4, GameStats.getCurrentPlayingSong().temporaryNumberStarsReach);
             Assert.Equal("Pressed", game.Trigger(Game.Play + "CrownsHighScore/Crown2"));
             Assert.Equal(1.15f * 1.15f, game.Find("Menu").GetComponent<AudioSource>().pitch, 3);
+            game.Autoplay(300);
+            Assert.False(RectangleParent.isGameOver);
+            Assert.Equal(6, GameStats.getCurrentPlayingSong().temporaryNumberStarsReach);
         }
     }
 
