@@ -612,7 +612,7 @@ public class RectangleControl : MonoBehaviour
                                     float maxY = position.y + rec.heightRecInWorld;
                                     if (minY > obj.transform.position.y + deltaY && minY < maxY + deltaY)
                                     {
-                                        if ((mouseCache.x >= obj.transform.position.x) && mouseCache.x < obj.transform.position.x + defaultWidth)
+                                        if (isCollisionX(mouseCache, obj.transform.position))
                                         {
                                             continue;
                                         }
