@@ -54,7 +54,7 @@ public class AdsHelper
 
     private AdRequest createAdRequest()
     {
-        return (new AdRequest.Builder()).Build();
+        return new AdRequest.Builder().Build();
     }
 
     /// <summary>
@@ -78,21 +78,20 @@ public class AdsHelper
     {
         string str = "INSERT_ANDROID_INTERSTITIAL_AD_UNIT_ID_HERE";
         this.interstitial = new InterstitialAd(str);
-        AdRequest build = (new AdRequest.Builder()).Build();
-        this.interstitial.OnAdClosed += new EventHandler<EventArgs>(this.HandleInterstitialClosed);
-        this.interstitial.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this.HandleInterstitialFailedLoaded);
+        this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
+        this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedLoaded;
         this.interstitial.LoadAd(this.createAdRequest());
     }
 
     private void RequestBanner()
     {
         string str = "INSERT_ANDROID_BANNER_AD_UNIT_ID_HERE";
-        (new BannerView(str, AdSize.Banner, AdPosition.Top)).LoadAd((new AdRequest.Builder()).Build());
+        new BannerView(str, AdSize.Banner, AdPosition.Top).LoadAd(new AdRequest.Builder().Build());
     }
 
     private void requestRewardVideo(string adUnitId)
     {
-        AdRequest build = (new AdRequest.Builder()).Build();
+        AdRequest build = new AdRequest.Builder().Build();
         this.rewardBasedVideo.LoadAd(build, adUnitId);
     }
 

@@ -49,7 +49,7 @@ public class CanvasController : MonoBehaviour {
 		this.helper = DatabaseHelper.getInstance ();
 		this.songs = this.helper.getAllSongs ();
 
-		AssemblyCSharp.SongInfo curSongInfo = GameStats.getCurrentPlayingSong ();
+		SongInfo curSongInfo = GameStats.getCurrentPlayingSong ();
 		if (curSongInfo == null) {
 			// Falls back to the first catalogue entry, which needs at least one song in the
 			// database. An empty list makes the index throw.
@@ -329,7 +329,7 @@ public class CanvasController : MonoBehaviour {
 		// once. If insertListSongs throws, the flag stays set and the insert is tried again on the
 		// next launch.
 		if (GameStats.isFirstTimeInit ()) {
-			this.songs = CanvasController.getListSong1();;
+			this.songs = CanvasController.getListSong1();
 			helper.insertListSongs(this.songs);
 			// The list is reloaded from the database after the insert, so this.songs holds the
 			// stored rows rather than the objects built in code.

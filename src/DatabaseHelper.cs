@@ -20,7 +20,7 @@ public class DatabaseHelper
     {
         // Points iBoxDB at the app's persistent data folder; must run before any DB is
         // constructed, which getInstance guarantees for callers that use it.
-        iBoxDB.LocalServer.DB.Root(Application.persistentDataPath);
+        DB.Root(Application.persistentDataPath);
     }
 
     /// <summary>

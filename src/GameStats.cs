@@ -71,11 +71,11 @@ public class GameStats : MonoBehaviour
 	}
 	
 	public static void increaseBy6Diamonds () {
-		setTotalDiamonds ((long) 6);
+		setTotalDiamonds (6);
 	}
 	
 	public static void increase600Points() {
-		setTotalScore ((long) 600);
+		setTotalScore (600);
 	}
 	
 	/// <summary>
@@ -99,7 +99,7 @@ public class GameStats : MonoBehaviour
 		long oldScore = getTotalScore ();
 		
 		// Also additive: the given score is added to the saved total.
-		PlayerPrefs.SetFloat("PREF_TOTAL_SCORES", (score + (long)oldScore));
+		PlayerPrefs.SetFloat("PREF_TOTAL_SCORES", (score + oldScore));
 	}
 	
 	public static long getTotalScore() {

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class HandleBackButtonUtils : MonoBehaviour
 {
-    public HandleBackButtonUtils()
-    {
-    }
-
     private void Update()
     {
         // On Android the back key arrives as Escape, so pressing back quits the app.

@@ -25,7 +25,7 @@ public class HeaderController : MonoBehaviour
 
 	public void slideOutDiamonds() {	
 
-		UnityEngine.Debug.Log ("slide out diamond");
+		Debug.Log ("slide out diamond");
 		
 		animDiamonds.SetTrigger ("SlideOut");
 

@@ -10,8 +10,4 @@ public class PoolObject : MonoBehaviour
     public string poolName;
 
     public bool isPooled;
-
-    public PoolObject()
-    {
-    }
 }

@@ -186,11 +186,11 @@ public class RectangleControl : MonoBehaviour
         transparentRecs = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            GameObject o = TrashMan.spawn(transparentRecPrefabs, (Vector2)new Vector2(-15, -25), Quaternion.identity);
+            GameObject o = TrashMan.spawn(transparentRecPrefabs, new Vector2(-15, -25), Quaternion.identity);
             o.transform.parent = transform;
             transparentRecs[i] = o;
         }
-        errorRec = TrashMan.spawn(errorRecsPrefab, (Vector2)new Vector2(15, 25), Quaternion.identity);
+        errorRec = TrashMan.spawn(errorRecsPrefab, new Vector2(15, 25), Quaternion.identity);
         errorRec.transform.SetParent(transform, false);
         adsHelper = new AdsHelper(transform.gameObject);
         hideStarsAndCrowns();
@@ -267,10 +267,10 @@ public class RectangleControl : MonoBehaviour
         // The whole parent is moved up by startPoint rows so play can begin part way into the
         // track.
         transform.position += new Vector3(0, startPoint * (defaultHeightInVp + defaultPadding) * Camera.main.orthographicSize * 2, 0);
-        defaultRecYInWorldPoint = (defaultRecY) * Camera.main.orthographicSize * 2;
+        defaultRecYInWorldPoint = defaultRecY * Camera.main.orthographicSize * 2;
         // endPoint is below the last laid-out row by the full track length plus one and a half
         // times the start offset.
-        endPoint = -(startY) * Camera.main.orthographicSize * 2 - (defaultRecYInWorldPoint) * 1.5f;
+        endPoint = -startY * Camera.main.orthographicSize * 2 - defaultRecYInWorldPoint * 1.5f;
         var scale = defaultWidth / orginalBoundRecEffect.size.x;
         rectangleEffect.transform.localScale = new Vector2(scale, scale);
         heightRecEffect = orginalBoundRecEffect.size.y * scale;
@@ -408,7 +408,7 @@ public class RectangleControl : MonoBehaviour
         lastRectanglePos = maximumRecAttachParent;
         for (int i = 0; i < 4; i++)
         {
-            transparentRecs[i].transform.position = (Vector2)new Vector2(-15, -25);
+            transparentRecs[i].transform.position = new Vector2(-15, -25);
         }
         // Custom speed mode keeps its saved score and speed and starts at three stars; normal mode
         // goes back to zero.
@@ -429,8 +429,8 @@ public class RectangleControl : MonoBehaviour
         }
         mScoreText.text = score.ToString();
         posCheckTouch = 0;
-        errorRec.transform.position = (Vector2)new Vector2(15, 25); ;
-        circleScale.transform.position = (Vector2)new Vector2(-15, -15);
+        errorRec.transform.position = new Vector2(15, 25);
+        circleScale.transform.position = new Vector2(-15, -15);
         footer.gameObject.GetComponent<Animator>().Rebind();
         btnStart.gameObject.SetActive(true);
         btnStart.GetComponent<Animator>().Rebind();
@@ -482,7 +482,7 @@ public class RectangleControl : MonoBehaviour
         lastRectanglePos = maximumRecAttachParent;
         for (int i = 0; i < 4; i++)
         {
-            transparentRecs[i].transform.position = (Vector2)new Vector2(-15, -25);
+            transparentRecs[i].transform.position = new Vector2(-15, -25);
         }
         
         // Stars are shown once, when the first loop ends; forceAnimateStars raises the count to
@@ -492,7 +492,7 @@ public class RectangleControl : MonoBehaviour
             forceAnimateStars();
             isAlreadyAnimatedStar = true;
         }
-        circleScale.transform.position = (Vector2)new Vector2(-15, -15);
+        circleScale.transform.position = new Vector2(-15, -15);
         posCheckTouch = 0;
         animateTextEndlessChallenge();
         // 15% faster each loop; for example 9 becomes 10.35, then about 11.9.

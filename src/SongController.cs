@@ -21,12 +21,6 @@ public class SongController
     /// </summary>
     private static int currentPos;
 
-    static SongController()
-    {
-        SongController.instance = null;
-        SongController.currentPos = 0;
-    }
-
     public SongController()
     {
         // Tokens are comma separated. A dot joins notes played together, so "g2.g2" fires the g2
@@ -37,10 +31,10 @@ public class SongController
         // chance.
         if (UnityEngine.Random.Range(1, 3) > 1)
         {
-            this.notes = this.notesSeeYouAgain.Split(new char[] { ',' });
+            this.notes = this.notesSeeYouAgain.Split(',');
             return;
         }
-        this.notes = this.notesJingleBell.Split(new char[] { ',' });
+        this.notes = this.notesJingleBell.Split(',');
     }
 
     public static SongController getInstance()
@@ -66,17 +60,17 @@ public class SongController
         if (str.IndexOf('.') == -1)
         {
             // Every note name must match an FMOD event under event:/Sound/MainNotes/.
-            fmod.playOneShot(string.Concat("event:/Sound/MainNotes/", str));
+            fmod.playOneShot("event:/Sound/MainNotes/" + str);
         }
         else
         {
-            string[] strArrays = str.Split(new char[] { '.' });
-            for (int i = 0; i < (int)strArrays.Length; i++)
+            string[] strArrays = str.Split('.');
+            for (int i = 0; i < strArrays.Length; i++)
             {
-                fmod.playOneShot(string.Concat("event:/Sound/MainNotes/", strArrays[i]));
+                fmod.playOneShot("event:/Sound/MainNotes/" + strArrays[i]);
             }
         }
-        SongController.currentPos = SongController.currentPos + 1;
+        SongController.currentPos++;
         if (SongController.currentPos >= this.notes.Length)
         {
             SongController.currentPos = 0;

@@ -5,17 +5,13 @@ using UnityEngine;
 /// </summary>
 public class TriggerScript : MonoBehaviour
 {
-    public TriggerScript()
-    {
-    }
-
     private void OnTriggerEnter2D(Collider2D other)
     {
         Rectangle iDs = other.GetComponent<Rectangle>();
         Debug.Log("on trigger enter 2d");
         if (iDs != null)
         {
-            Debug.Log(string.Concat("on trigger enter 2d 11 ", iDs.isHit));
+            Debug.Log("on trigger enter 2d 11 " + iDs.isHit);
             if (!iDs.isHit)
             {
                 RectangleParent.isGameStart = false;
