@@ -76,8 +76,7 @@ public class AdsHelper
 
     public void RequestInterstitial()
     {
-        string str = "INSERT_ANDROID_INTERSTITIAL_AD_UNIT_ID_HERE";
-        this.interstitial = new InterstitialAd(str);
+        this.interstitial = new InterstitialAd("INSERT_ANDROID_INTERSTITIAL_AD_UNIT_ID_HERE");
         this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
         this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedLoaded;
         this.interstitial.LoadAd(this.createAdRequest());
@@ -85,14 +84,12 @@ public class AdsHelper
 
     private void RequestBanner()
     {
-        string str = "INSERT_ANDROID_BANNER_AD_UNIT_ID_HERE";
-        new BannerView(str, AdSize.Banner, AdPosition.Top).LoadAd(new AdRequest.Builder().Build());
+        new BannerView("INSERT_ANDROID_BANNER_AD_UNIT_ID_HERE", AdSize.Banner, AdPosition.Top).LoadAd(this.createAdRequest());
     }
 
     private void requestRewardVideo(string adUnitId)
     {
-        AdRequest build = new AdRequest.Builder().Build();
-        this.rewardBasedVideo.LoadAd(build, adUnitId);
+        this.rewardBasedVideo.LoadAd(this.createAdRequest(), adUnitId);
     }
 
     public void requestRewardVideo()

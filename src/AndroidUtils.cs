@@ -35,16 +35,16 @@ public class AndroidUtils
     /// </summary>
     public static void share(string subject, string body)
     {
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject androidJavaObject = new AndroidJavaObject("android.content.Intent");
+        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
         // setAction, setType and putExtra return the Intent itself, hence Call<AndroidJavaObject>.
         // The return values are not needed.
-        androidJavaObject.Call<AndroidJavaObject>("setAction", androidJavaClass.GetStatic<string>("ACTION_SEND"));
-        androidJavaObject.Call<AndroidJavaObject>("setType", "text/plain");
-        androidJavaObject.Call<AndroidJavaObject>("putExtra", androidJavaClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-        androidJavaObject.Call<AndroidJavaObject>("putExtra", androidJavaClass.GetStatic<string>("EXTRA_TEXT"), body);
-        AndroidJavaObject androidJavaObject1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject androidJavaObject2 = androidJavaClass.CallStatic<AndroidJavaObject>("createChooser", androidJavaObject, "Share Via");
-        androidJavaObject1.Call("startActivity", androidJavaObject2);
+        intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("setType", "text/plain");
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body);
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intent, "Share Via");
+        activity.Call("startActivity", chooser);
     }
 }

@@ -296,7 +296,7 @@ public class CanvasController : MonoBehaviour {
 		// Both children are looked up by path under progressBar. Renaming or moving "Circle" or
 		// "Center/Progress" in the hierarchy makes Find return null, and the GetComponent call
 		// then throws.
-		Image cirlce = this.progressBar.Find ("Circle").GetComponent<Image> ();
+		Image circle = this.progressBar.Find ("Circle").GetComponent<Image> ();
 		Text text = this.progressBar.Find ("Center/Progress").GetComponent<Text> ();
 		// The loop yields once per frame, so the circle and the label update every frame while the
 		// scene loads in the background.
@@ -306,12 +306,12 @@ public class CanvasController : MonoBehaviour {
 			// dividing by 0.9 stretches that range to a full circle. For example, progress 0.45
 			// gives a fillAmount of 0.5 and the label "50%", and progress 0.9 gives 1.0 and
 			// "100%".
-			cirlce.fillAmount = async.progress/0.9f;
+			circle.fillAmount = async.progress/0.9f;
 			Debug.Log (async.progress);
-			text.text = (int)(cirlce.fillAmount *100) + "%";
+			text.text = (int)(circle.fillAmount *100) + "%";
 			yield return null;
 		}
-		text.text = (int)(cirlce.fillAmount *100) + "%";
+		text.text = (int)(circle.fillAmount *100) + "%";
 	}
 
 	//========================================================================

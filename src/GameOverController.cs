@@ -73,8 +73,8 @@ public class GameOverController : MonoBehaviour
 
 		StartCoroutine (animateStars (numberStarsReach, songInfo.isPlayCustomSpeedMode));
 		
-		GoogleAnalyticsHelper googleAnalysticHelper = GetComponentInParent <GoogleAnalyticsHelper> ();
-		googleAnalysticHelper.logScreen ("GameOverScene");
+		GoogleAnalyticsHelper analyticsHelper = GetComponentInParent <GoogleAnalyticsHelper> ();
+		analyticsHelper.logScreen ("GameOverScene");
     }
 	
 	public void share() {
@@ -104,14 +104,14 @@ public class GameOverController : MonoBehaviour
 			Animator[] animator = crowns.GetComponentsInChildren<Animator>();
 			// Crowns are lit for indices 0 through numberStars minus 4; for example 5 lights two
 			// crowns, and 3 in custom mode lights none.
-			int temp = numberStars - 4; 
+			int lastCrownIndex = numberStars - 4; 
 			for (int i = 0; i < 3; i++) {
 				yield return new WaitForSeconds(0.25f); // 0.25 sec delay
 			
 				Animator anim = animator[i];
 				
 				
-				if (i <= temp) {
+				if (i <= lastCrownIndex) {
 					
 					anim.SetTrigger ("CrownPressed");
 				}
@@ -146,8 +146,8 @@ public class GameOverController : MonoBehaviour
 		TestScript testScript = GetComponentInParent <TestScript>();
 		testScript.reloadPlayScene ();
 		
-		GoogleAnalyticsHelper googleAnalysticHelper = GetComponentInParent <GoogleAnalyticsHelper> ();
-		googleAnalysticHelper.logScreen ("PlayScene");
+		GoogleAnalyticsHelper analyticsHelper = GetComponentInParent <GoogleAnalyticsHelper> ();
+		analyticsHelper.logScreen ("PlayScene");
 	}
 	
 	public void backToHome() {

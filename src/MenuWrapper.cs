@@ -19,7 +19,7 @@ public class MenuWrapper : MonoBehaviour
     public RectTransform loading;
     public RowInfo itemClicked;
 
-    private GameObject instantiedPrefabMultiplayer;
+    private GameObject instantiatedPlayScene;
     public Image toggleHome;
     public Image toggleMusic;
     public Image toggleSetting;
@@ -202,8 +202,8 @@ public class MenuWrapper : MonoBehaviour
         Animator animatorSetting = toggleSetting.GetComponent<Animator>();
         animatorSetting.SetTrigger("Normal");
 
-        GoogleAnalyticsHelper mAnalModel = GetComponent<GoogleAnalyticsHelper>();
-        mAnalModel.logScreen("PlayScene");
+        GoogleAnalyticsHelper analyticsHelper = GetComponent<GoogleAnalyticsHelper>();
+        analyticsHelper.logScreen("PlayScene");
 
         loading.gameObject.SetActive(true);
     }
@@ -344,10 +344,10 @@ public class MenuWrapper : MonoBehaviour
     private void attachPrefabGameScene()
     {
         // Only one play scene at a time; a second call only hides the loading panel.
-        if (instantiedPrefabMultiplayer == null)
+        if (instantiatedPlayScene == null)
         {
-            instantiedPrefabMultiplayer = (GameObject)Instantiate(playScenePrefab, transform.position, transform.rotation);
-            instantiedPrefabMultiplayer.transform.SetParent(transform);
+            instantiatedPlayScene = (GameObject)Instantiate(playScenePrefab, transform.position, transform.rotation);
+            instantiatedPlayScene.transform.SetParent(transform);
             if (itemClicked != null)
             {
                 resetButton(itemClicked.itemLayout);
@@ -364,10 +364,10 @@ public class MenuWrapper : MonoBehaviour
     /// </summary>
     public void detach()
     {
-        if (instantiedPrefabMultiplayer != null)
+        if (instantiatedPlayScene != null)
         {
-            DestroyObject(instantiedPrefabMultiplayer);
-            instantiedPrefabMultiplayer = null;
+            DestroyObject(instantiatedPlayScene);
+            instantiatedPlayScene = null;
             mAudioScript.unloadSoundFile();
             menuContent.SetActive(true);
 
@@ -393,8 +393,8 @@ public class MenuWrapper : MonoBehaviour
             }
 
 
-            GoogleAnalyticsHelper mAnalModel = GetComponent<GoogleAnalyticsHelper>();
-            mAnalModel.logScreen("MenuScene");
+            GoogleAnalyticsHelper analyticsHelper = GetComponent<GoogleAnalyticsHelper>();
+            analyticsHelper.logScreen("MenuScene");
 
 
             textNotes.text = GameStats.getTotalScore().ToString();
@@ -417,10 +417,10 @@ public class MenuWrapper : MonoBehaviour
 
     private void resetButton(RectTransform rect)
     {
-        Button lowSpeed = rect.Find("ItemListPrefab/ButtonWrapper/PlayButton").GetComponent<Button>();
+        Button playButton = rect.Find("ItemListPrefab/ButtonWrapper/PlayButton").GetComponent<Button>();
         Button customSpeed = rect.Find("ItemListPrefab/ButtonWrapper/PlayButtonCustomSpeed").GetComponent<Button>();
 
-        lowSpeed.GetComponent<Animator>().Rebind();
+        playButton.GetComponent<Animator>().Rebind();
         customSpeed.GetComponent<Animator>().Rebind();
     }
 

@@ -239,8 +239,8 @@ public class RectangleControl : MonoBehaviour
             Vector3 worldPosition = Camera.main.ViewportToWorldPoint(new Vector3(position, defaultRecY + startY, 1));
             // Only the first six rows get a real GameObject now; the rest keep a position and are
             // drawn later by recycling.
-            bool isRow1 = i < maximumRecAttachParent;
-            if (isRow1)
+            bool isFirstRows = i < maximumRecAttachParent;
+            if (isFirstRows)
             {
                 prefabsUseToCopy = recPrefabs[selectedPosRec];
                 prefabsUseToCopy.transform.SetParent(transform, false);
@@ -384,15 +384,15 @@ public class RectangleControl : MonoBehaviour
         // used once more.
         for (int i = 0; i < maximumObjRecs; i++)
         {
-            var long_rec = longRecPrefabs[i];
-            long_rec.transform.position = new Vector3(-15 * count, -15, -15);
+            var longRec = longRecPrefabs[i];
+            longRec.transform.position = new Vector3(-15 * count, -15, -15);
             count++;
             var rec = recPrefabs[i];
             rec.transform.position = new Vector3(-15 * count, -15, -15);
             count++;
-            var longScrip = long_rec.GetComponentInChildren<Rectangle>();
+            var longRecScript = longRec.GetComponentInChildren<Rectangle>();
             var recScript = rec.GetComponentInChildren<Rectangle>();
-            longScrip.reset();
+            longRecScript.reset();
             recScript.reset();
         }
 
@@ -469,11 +469,11 @@ public class RectangleControl : MonoBehaviour
         // loop.
         for (int i = 0; i < maximumObjRecs; i++)
         {
-            var long_rec = longRecPrefabs[i];
+            var longRec = longRecPrefabs[i];
             var rec = recPrefabs[i];
-            var longScrip = long_rec.GetComponentInChildren<Rectangle>();
+            var longRecScript = longRec.GetComponentInChildren<Rectangle>();
             var recScript = rec.GetComponentInChildren<Rectangle>();
-            longScrip.reset();
+            longRecScript.reset();
             recScript.reset();
         }
 
@@ -869,8 +869,8 @@ public class RectangleControl : MonoBehaviour
             GameStats.setCurrentScore(score);
         }
         adsHelper.showAds();
-        var test = GetComponentInParent<TestScript>();
-        test.starGameOverState();
+        var testScript = GetComponentInParent<TestScript>();
+        testScript.starGameOverState();
         btnStart.gameObject.SetActive(false);
     }
 
@@ -988,12 +988,12 @@ public class RectangleControl : MonoBehaviour
     {
         // The same layout rule as for stars, applied to the crown count (numberStarsReach - 3).
         int posStart = (numberStarsReach - 3) == 1 ? 1 : 0;
-        int t = numberStarsReach - 3;
-        if (t != 2)
+        int numberCrowns = numberStarsReach - 3;
+        if (numberCrowns != 2)
         {
             crownsHighScore.gameObject.SetActive(true);
             Animator[] anims = crownsHighScore.GetComponentsInChildren<Animator>();
-            for (int i = posStart; i < posStart + (t); i++)
+            for (int i = posStart; i < posStart + numberCrowns; i++)
             {
                 var anim = anims[i];
                 anim.SetTrigger("Pressed");
@@ -1004,7 +1004,7 @@ public class RectangleControl : MonoBehaviour
         {
             crownsHighScoreTwo.gameObject.SetActive(true);
             Animator[] anims = crownsHighScoreTwo.GetComponentsInChildren<Animator>();
-            for (int i = posStart; i < posStart + (t); i++)
+            for (int i = posStart; i < posStart + numberCrowns; i++)
             {
                 var anim = anims[i];
                 anim.SetTrigger("Pressed");

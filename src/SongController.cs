@@ -56,18 +56,18 @@ public class SongController
         {
             return;
         }
-        string str = this.notes[SongController.currentPos];
-        if (str.IndexOf('.') == -1)
+        string note = this.notes[SongController.currentPos];
+        if (note.IndexOf('.') == -1)
         {
             // Every note name must match an FMOD event under event:/Sound/MainNotes/.
-            fmod.playOneShot("event:/Sound/MainNotes/" + str);
+            fmod.playOneShot("event:/Sound/MainNotes/" + note);
         }
         else
         {
-            string[] strArrays = str.Split('.');
-            for (int i = 0; i < strArrays.Length; i++)
+            string[] chord = note.Split('.');
+            for (int i = 0; i < chord.Length; i++)
             {
-                fmod.playOneShot("event:/Sound/MainNotes/" + strArrays[i]);
+                fmod.playOneShot("event:/Sound/MainNotes/" + chord[i]);
             }
         }
         SongController.currentPos++;

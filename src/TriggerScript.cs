@@ -7,12 +7,12 @@ public class TriggerScript : MonoBehaviour
 {
     private void OnTriggerEnter2D(Collider2D other)
     {
-        Rectangle iDs = other.GetComponent<Rectangle>();
+        Rectangle rectangle = other.GetComponent<Rectangle>();
         Debug.Log("on trigger enter 2d");
-        if (iDs != null)
+        if (rectangle != null)
         {
-            Debug.Log("on trigger enter 2d 11 " + iDs.isHit);
-            if (!iDs.isHit)
+            Debug.Log("on trigger enter 2d 11 " + rectangle.isHit);
+            if (!rectangle.isHit)
             {
                 RectangleParent.isGameStart = false;
             }

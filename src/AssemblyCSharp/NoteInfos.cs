@@ -219,52 +219,52 @@ namespace AssemblyCSharp
         /// Gives a chart JSON with a right track of notes and a left track of "U" rests, one per
         /// row, e.g. {"3","15,22"} -&gt; "D-1[L],(d.a)[L]" and "U,U".
         /// </summary>
-        public string parseToNormalFormat(Dictionary<int, string> map, string[] song1)
+        public string parseToNormalFormat(Dictionary<int, string> map, string[] song)
         {
-            int len = song1.Length;
+            int len = song.Length;
             string res = string.Empty;
             string leftRes = string.Empty;
             int rowCount = 1;
             for (int i = 0; i < len; i++)
             {
-                string currentNote = song1[i];
+                string currentNote = song[i];
                 // The last entry gets no trailing comma, unless it falls on a sixth-row break.
                 bool isEndMelodyFragments = (i == len - 1);
                 if (currentNote.IndexOf('-') == -1)
                 {
                     // Come from left block or right block
                     bool sizeBiggerThan1;
-                    var Lres = parseCommas(currentNote, map, out sizeBiggerThan1);
+                    var notes = parseCommas(currentNote, map, out sizeBiggerThan1);
                     if (sizeBiggerThan1)
                     {
                         // Chords are wrapped in brackets so their dot-joined notes read as one
                         // entry.
-                        res += "(" + Lres + ")" + "[L]";
+                        res += "(" + notes + ")" + "[L]";
                     }
                     else
                     {
-                        res += Lres + "[L]";
+                        res += notes + "[L]";
                     }
                 }
                 else
                 {
                     // Come holding left or right block
-                    String[] Lres = currentNote.Split('-');
+                    String[] heldParts = currentNote.Split('-');
                     // A tilde goes only after the first part, so "39-41" becomes "(d2~e2)";
                     // further parts after that are joined with no tilde.
-                    int c = 0;
-                    string Lre = string.Empty;
-                    foreach (String re in Lres)
+                    int partIndex = 0;
+                    string heldNotes = string.Empty;
+                    foreach (String part in heldParts)
                     {
                         bool sizeBiggerThan1;
-                        Lre += parseCommas(re, map, out sizeBiggerThan1);
-                        if (c == 0)
+                        heldNotes += parseCommas(part, map, out sizeBiggerThan1);
+                        if (partIndex == 0)
                         {
-                            Lre += "~";
+                            heldNotes += "~";
                         }
-                        c++;
+                        partIndex++;
                     }
-                    res += "(" + Lre + ")" + "[L]";
+                    res += "(" + heldNotes + ")" + "[L]";
                 }
 
                 // Every sixth row ends with ";" instead of ",", in both tracks, so they stay in
@@ -291,9 +291,9 @@ namespace AssemblyCSharp
             }
             string contentJson = "\"" + res + "\"" + "," + "\"" + leftRes + "\"";
             // BPM 116 and beat 0.20 are the same for every song made here.
-            string tt = "{\"baseBpm\":116,\"musics\":[{\"id\":1,\"baseBeats\":0.20,\"scores\":[" + contentJson + "]}]}";
-            Debug.Log("left " + tt);
-            return tt;
+            string json = "{\"baseBpm\":116,\"musics\":[{\"id\":1,\"baseBeats\":0.20,\"scores\":[" + contentJson + "]}]}";
+            Debug.Log("left " + json);
+            return json;
         }
 
 
@@ -315,19 +315,19 @@ namespace AssemblyCSharp
                 // here.
                 return map[int.Parse(input)];
             }
-            string[] _commas = input.Split(',');
-            string res1 = string.Empty;
-            for (int i = 0, len = _commas.Length; i < len; i++)
+            string[] entries = input.Split(',');
+            string chord = string.Empty;
+            for (int i = 0, len = entries.Length; i < len; i++)
             {
-                string _comma = _commas[i];
+                string entry = entries[i];
                 try
                 {
                     // In a chord, bad or unknown entries are skipped, which can leave a trailing
                     // dot if the last entry fails.
-                    res1 += map[int.Parse(_comma)];
+                    chord += map[int.Parse(entry)];
                     if (i != len - 1)
                     {
-                        res1 += ".";
+                        chord += ".";
                     }
                 }
                 catch (Exception)
@@ -336,7 +336,7 @@ namespace AssemblyCSharp
                 }
             }
             sizeBiggerThan1 = true;
-            return res1;
+            return chord;
         }
     }
 }
