@@ -625,7 +625,7 @@ public class RectangleControl : MonoBehaviour
                                         // The tap's x is snapped to the left edge of its column;
                                         // for example on width 6 with 1.5 columns, x = 0.4 goes to
                                         // column 2, at 0.
-                                        float centerX = (int)(((mouseCache.x + worldWidth / 2) / defaultWidth)) * defaultWidth - (worldWidth / 2);
+                                        float centerX = (int)((mouseCache.x + worldWidth / 2) / defaultWidth) * defaultWidth - worldWidth / 2;
                                         errorRec.transform.position = new Vector2(centerX, currentEnter.transform.position.y);
                                         errorRec.transform.localScale = new Vector2(defaultWidth / orginalBoundTransparentRec.size.x,
                                             rec.heightRecInWorld / orginalBoundTransparentRec.size.y);
